@@ -20,7 +20,7 @@ namespace DALMELIO.Model.MDNSDK
         /// <summary>
         /// 大类构造函数
         /// </summary>
-        public AddStreamCommand( StreamType sType , object[] infos ) : base( true )
+        public AddStreamCommand( StreamType sType , params object[] infos ) : base( true )
         {
             _sType = sType;
             // Called after _sType is assigned. If the two lines were swapped, the switch would see

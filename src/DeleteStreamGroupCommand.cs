@@ -1,14 +1,26 @@
+using System;
+
 namespace DALMELIO.Model.MDNSDK
 {
     /// <summary>
-    /// All building happens in the base constructor. "DeleteStreamGroup" is the command name passed
-    /// to it.
+    /// Holds only CommandName "DeleteStreamGroup" and the inner Cmd. Executing it or building its
+    /// string throws NotSupportedException.
     /// </summary>
     public class DeleteStreamGroupCommand:CommandBase<DeleteStreamGroupRelay>
     {
         public DeleteStreamGroupCommand(string cmd)
             : base(cmd, "DeleteStreamGroup")
         {
+        }
+
+        public override DeleteStreamGroupRelay ExCommand(MDHttpResponse mdResponse)
+        {
+            throw new NotSupportedException();
+        }
+
+        protected override string GenerationJsonString(params object[] param)
+        {
+            throw new NotSupportedException();
         }
     }
 }

@@ -1,14 +1,26 @@
+using System;
+
 namespace DALMELIO.Model.MDNSDK
 {
     /// <summary>
-    /// All building happens in the base constructor. "ListStreamGroup" is the command name passed
-    /// to it.
+    /// Holds only CommandName "ListStreamGroup" and the inner Cmd. Executing it or building its
+    /// string throws NotSupportedException.
     /// </summary>
     public class GetListStreamGroupCommand:CommandBase<ListStreamGroupRelay>
     {
         public GetListStreamGroupCommand(string cmd)
             : base(cmd, "ListStreamGroup")
         {
+        }
+
+        public override ListStreamGroupRelay ExCommand(MDHttpResponse mdResponse)
+        {
+            throw new NotSupportedException();
+        }
+
+        protected override string GenerationJsonString(params object[] param)
+        {
+            throw new NotSupportedException();
         }
     }
 }

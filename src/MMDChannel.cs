@@ -5,7 +5,6 @@
     using DALMELIO.Model.ISDK;
     using DALMELIO.Model.Common;
     using DALMELIO.Model.PVGSDK.MutipleDecodeSDK;
-    using DALMELIO.Model.PVGSDK.NVS;
     using DALMELIO.Model.Utils;
     using System.ComponentModel;
     using Newtonsoft.Json;

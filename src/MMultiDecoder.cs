@@ -1,7 +1,6 @@
     using System.Collections.Generic;
     using DALMELIO.Model.ISDK;
     using DALMELIO.Model.PVGSDK.MutipleDecodeSDK;
-    using DALMELIO.Model.PVGSDK.NVS;
     using DALMELIO.Model.Utils;
     
     namespace DALMELIO.Model.MDNSDK

@@ -2,12 +2,8 @@
     using System.Collections.Generic;
     using DALMELIO.Model.ISDK;
     using DALMELIO.Model.PVGSDK.MutipleDecodeSDK;
-    using DALMELIO.Model.PVGSDK.NVS.AudioVideoInfo;
-    using DALMELIO.Model.PVGSDK.NVS;
     using DALMELIO.Model.Common;
     using DALMELIO.Model.Utils;
-    using DALMELIO.Model.PVGSDK.Admin;
-    using DALMELIO.Model.PVGSDK.Base;
     using DALMELIO.Model.ISDK.Record;
     using System.Linq;
     using log4net;

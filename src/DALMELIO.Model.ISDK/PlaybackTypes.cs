@@ -1,0 +1,10 @@
+namespace DALMELIO.Model.ISDK
+{
+    /// <summary>
+    /// Where a playback comes from.
+    /// </summary>
+    public enum PlaybackTypes
+    {
+        ServerRecord
+    }
+}
