@@ -56,7 +56,12 @@ namespace DALMELIO.Model.MDNSDK
             // The indexes into param are fixed for each branch. For the stream branches: 0 screen,
             // 1 window, 2 av, 3 carrierid, 4 streamtype, 5 addr, 6 transfermode, 7 encodetype, 8
             // videoformat, 9 videopackage, 10 maxpackagesize, 11 reserve. If infos is shorter than
-            // the branch needs, an IndexOutOfRangeException is thrown.
+            // the branch needs, an IndexOutOfRangeException is thrown. The live camera branch
+            // (decoder, pvgdecoder): 0 screen, 1 window, 2 ip, 3 port, 4 username, 5 password, 6
+            // object name, 7 substream, 8 title. The server recording branch (playback,
+            // pvgplayback): 0 screen, 1 window, 2 ip, 3 port, 4 username, 5 password, 6 av name,
+            // 7 stream type, 8 start time, 9 end time, 10 title, 11 vod type. These two send the
+            // stream type by name, as the device lists it back.
             switch ( _sType )
             {
                 case StreamType.H264:
@@ -111,6 +116,17 @@ namespace DALMELIO.Model.MDNSDK
                     // Same fields as the Video form, including reserve, but sends type 9.
                     var R9 = new { AddStream = new { av = param[2], carrierid = param[3], streamtype = param[4], addr = param[5], videoformat = param[8], videopackage = param[9], maxpackagesize = param[10], reserve = param[11], encodetype = param[7], transfermode = param[6], type = streamType9, screen = param[0], window = param[1] } };
                     return GenerationJsonString((object)R9);
+                case StreamType.decoder:
+                case StreamType.pvgdecoder:
+                    // The object name goes out as channel.
+                    var RDecoder = new { AddStream = new { screen = param[0], window = param[1], stream = _sType.ToString(), ip = param[2], port = param[3], username = param[4], password = param[5], channel = param[6], substream = param[7], title = param[8] } };
+                    return GenerationJsonString((object)RDecoder);
+                case StreamType.playback:
+                case StreamType.pvgplayback:
+                    // The av name goes out as channel, the stream type as substream and the vod
+                    // type (the record's level id) as vodtype.
+                    var RPlayback = new { AddStream = new { screen = param[0], window = param[1], stream = _sType.ToString(), ip = param[2], port = param[3], username = param[4], password = param[5], channel = param[6], substream = param[7], begintime = param[8], endtime = param[9], title = param[10], vodtype = param[11] } };
+                    return GenerationJsonString((object)RPlayback);
                 default:
                     // Any stream type not listed gives an empty command string, with no exception.
                     return string.Empty;

@@ -149,15 +149,15 @@
 
                    AddStreamRelay addStreamRelay = _tvWallControl.Execute<AddStreamRelay>(command);
 
-                    if (addStreamRelay == null)
+                    if (addStreamRelay == null || (addStreamRelay.code != "0" && addStreamRelay.code != null))
                     {
                         ErrorMsgCom.SetErrorStr(addStreamRelay.AddStream.msg);
                         ErrorExcute();
                     }
                     else
                     {
-                        // A null reply means the request failed; a non-null reply returns a
-                        // control bound to this window's cell.
+                        // A reply with code "0" or no code returns a control bound to this
+                        // window's cell; a refusal leaves the device's message in ErrorMsgCom.
                         mRealtimeCtrl = new MRealTimeControl(_videoCell, _tvWallControl);
                     }
 
@@ -296,7 +296,7 @@
 
 
                     AddStreamRelay addStreamRelay = _tvWallControl.Execute<AddStreamRelay>(command);
-                    if (addStreamRelay == null)
+                    if (addStreamRelay == null || (addStreamRelay.code != "0" && addStreamRelay.code != null))
                     {
                         ErrorMsgCom.SetErrorStr(addStreamRelay.AddStream.msg);
                         ErrorExcute();

@@ -4,6 +4,7 @@ using Xunit;
 
 namespace MDNSDK.Tests
 {
+    [Collection("ErrorMsgCom")]
     public class ColourAndErrorTests
     {
         [Fact]
