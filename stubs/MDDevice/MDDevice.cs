@@ -153,9 +153,9 @@ namespace MDDevice
             switch (command)
             {
                 case "GetLayout":
-                    return Answer(command, new JObject(_layouts.Select((layout, i) => new JProperty(i.ToString(), layout))));
+                    return Answer(command, new JObject(_layouts.Select((l, i) => new JProperty(i.ToString(), l))));
                 case "GetWindowCount":
-                    return Answer(command, new JObject(_layouts.Select((layout, i) => new JProperty(i.ToString(), Windows(layout)))));
+                    return Answer(command, new JObject(_layouts.Select((l, i) => new JProperty(i.ToString(), Windows(l)))));
                 case "GetScreenCount":
                     return Answer(command, new JObject { ["count"] = _layouts.Length });
                 case "SetLayout":

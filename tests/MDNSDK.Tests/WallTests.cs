@@ -144,9 +144,12 @@ namespace MDNSDK.Tests
                     EndDateTime = Ten.AddHours(2)
                 };
 
-                var playback = Assert.IsType<MPlaybackControl>(new MMDChannel(0, client).CreateVideoScreen(4).OpenServerRecord(record));
+                var channel = new MMDChannel(0, client);
+                var playback = Assert.IsType<MPlaybackControl>(channel.CreateVideoScreen(4).OpenServerRecord(record));
 
                 Assert.Equal(1, Record(client, 4).status);
+                channel.GetVideoScreenInfo();
+                Assert.InRange(channel.CreateVideoScreen(4).ScreenInfo.Postime, 0, 60000);
                 ListStreamRInfo listed = Listed(client, 4);
                 Assert.Equal(new[] { "playback", "gate", "2026-03-01 10:00:00.000", "2026-03-01 11:00:00.000" },
                     new[] { listed.stream, listed.channel, listed.begintime, listed.endtime });
