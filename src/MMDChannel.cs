@@ -91,8 +91,8 @@
             {
                 get
                 {
-                    // Reading the total rebuilds the window list, which discards existing
-                    // MVideoScreen objects, then refreshes their display state.
+                    // Reading the total builds the window list once, so windows already handed
+                    // out stay in it, then refreshes their display state.
                     InitTotalCount();
                     return _totleCount;
                 }
@@ -367,8 +367,8 @@
                 {
                     try
                     {
-                        // The total is fixed at 16, so the -1 check below never applies and 16
-                        // windows are always built.
+                        // The total is fixed at 16, so the -1 check below never applies and the
+                        // list always holds 16 windows.
                         int maxWin = 16;
                         _totleCount = maxWin;
 
@@ -376,9 +376,10 @@
                         {
                             return;
                         }
-                        // GetVideoScreenInfo relies on the lists built here, so the rebuild has to
+                        // GetVideoScreenInfo relies on the lists built here, so the build has to
                         // come before the refresh.
-                        AddVideoScreen((int)maxWin);
+                        if (_videoScreenList.Count != maxWin)
+                            AddVideoScreen((int)maxWin);
                         GetVideoScreenInfo();
                     }
                     catch

@@ -45,10 +45,16 @@ namespace MDNSDK.Tests
         {
             using (var device = new StandIn())
             {
-                var channel = new MMDChannel(0, device.Client());
-                Assert.Equal(16, channel.TotleCount);
-                Assert.Equal(3, channel.CreateVideoScreen(3).ScreenID);
+                MDClient client = device.Client();
+                var channel = new MMDChannel(0, client);
+                MIVideoScreen held = channel.CreateVideoScreen(3);
+                Assert.Equal(3, held.ScreenID);
                 Assert.Null(channel.CreateVideoScreen(16));
+
+                client.Execute(new AddStreamCommand(StreamType.H264, 0, 3, "a"));
+                Assert.Equal(16, channel.TotleCount);
+                Assert.Same(held, channel.CreateVideoScreen(3));
+                Assert.True(held.IsOpenWin);
 
                 var refused = new MMDChannel(0, device.Client("wrong"));
                 Assert.Equal(-1, refused.TotleCount);
