@@ -8,19 +8,20 @@ namespace DALMELIO.Model.MDNSDK
         private static MDClient _retClient;
         /// <summary>
         /// Logs in at once and stores the outcome on the client, so the caller gets a client whose
-        /// IsConnected is already set. Returns null only when no WPF application is running.
+        /// IsConnected is already set. Returns null only when no dispatcher is given and no WPF
+        /// application is running.
         /// </summary>
         public static MDClient CreateClientAndConnect(string address, int port, string username, string password, Dispatcher appDispatcher = null)
         {
             bool connectState = true;
-            // The client is bound to the application's UI dispatcher, so without a running WPF
-            // application there is nothing to bind to.
-            if (Application.Current == null)
+            // The client is bound to the given dispatcher, else the application's UI dispatcher, so
+            // without either there is nothing to bind to.
+            if (appDispatcher == null && Application.Current == null)
             {
                 return null;
             }
             LoginCommand loginCmd = new LoginCommand(username, password);
-            MDClient client = new MDClient(address, port, Application.Current.Dispatcher);
+            MDClient client = new MDClient(address, port, appDispatcher ?? Application.Current.Dispatcher);
             // A null relay means no reply could be read. It counts as not connected, the same as a
             // non-zero code.
             LoginRelay loginCmdOutCome = client.Execute<LoginRelay>(loginCmd);

@@ -264,14 +264,16 @@
                             continue;
                         }
                         ListStreamStatusRInfo sSItem = null;//所有状态流信息
-                        // A stream with no status entry still gets a status object, so the display
-                        // code can read SStatus for every stream without a null check.
+                        // A stream with no status entry still gets a status object at its begin
+                        // time, so the display code can read SStatus for every stream without a
+                        // null check.
                         if (listStreamStatusRelay.ListStreamStatus.Count(x => x.screen == item.screen && x.window == item.window) == 0)
                         {
                             sSItem = new ListStreamStatusRInfo
                             {
                                 screen = item.screen,
-                                window = item.window
+                                window = item.window,
+                                attime = item.begintime
                             };
                         }
                         else
@@ -503,8 +505,12 @@
                     return false;
                 }
 
-                // _totleCount is set only by TotleCount or CreateVideoScreen; before either runs
-                // it is 0 and no stream is deleted.
+                // The window list is built on first use, as in CreateVideoScreen, so the count is
+                // known before the streams are deleted.
+                if (_videoScreenList.Count == 0)
+                {
+                    InitTotalCount();
+                }
                 if (_totleCount == -1)
                 {
                     return false;

@@ -138,8 +138,8 @@ namespace DALMELIO.Model.MDNSDK
             IsEnd = false;
             _isPlay = true;
             // Each call halves the speed. For example, 1 becomes 0.5, then 0.25, sent as 64 and
-            // then 32. Once the speed is below 1/128, the cast gives 0.
-            PlaySpeed = PlaySpeed / 2;
+            // then 32. It stops at 1/128, sent as 1, since 0 would step one frame.
+            PlaySpeed = Math.Max(PlaySpeed / 2, 1.0 / 128);
             int speed = (int)(PlaySpeed * 128);
             return PlaybackControl("speed", speed.ToString());
         }

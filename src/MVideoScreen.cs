@@ -151,7 +151,7 @@
 
                     if (addStreamRelay == null || (addStreamRelay.code != "0" && addStreamRelay.code != null))
                     {
-                        ErrorMsgCom.SetErrorStr(addStreamRelay.AddStream.msg);
+                        ErrorMsgCom.SetErrorStr(addStreamRelay?.AddStream?.msg);
                         ErrorExcute();
                     }
                     else
@@ -298,7 +298,7 @@
                     AddStreamRelay addStreamRelay = _tvWallControl.Execute<AddStreamRelay>(command);
                     if (addStreamRelay == null || (addStreamRelay.code != "0" && addStreamRelay.code != null))
                     {
-                        ErrorMsgCom.SetErrorStr(addStreamRelay.AddStream.msg);
+                        ErrorMsgCom.SetErrorStr(addStreamRelay?.AddStream?.msg);
                         ErrorExcute();
                     }
                     else
