@@ -68,9 +68,7 @@ namespace DALMELIO.Model.MDNSDK
                     // The simplest form. It needs only screen, window and av (param[0..2]) and
                     // sends type 1.
                     var Rh264 = new { AddStream = new { screen = param[0] , window = param[1] , type = 1 , av = param[2] } };
-                    // The cast to object sends the call to the single-object overload. Without it,
-                    // the call would land back in this params override and recurse.
-                    return GenerationJsonString((object)Rh264);
+                    return GenerationJsonString(Rh264);
                 case StreamType.H264_1_1:
                 case StreamType.H264_1_4:
                 case StreamType.H264_16_1:
@@ -79,11 +77,11 @@ namespace DALMELIO.Model.MDNSDK
                 case StreamType.H264_25_1:
                     const int streamType8 = 8;
                     var R8 = new { AddStream = new { av = param[2], carrierid = param[3], streamtype = param[4], addr = param[5], videoformat = param[8], encodetype = param[7], transfermode = param[6], type = streamType8, screen = param[0], window = param[1] } };
-                    return GenerationJsonString((object)R8);
+                    return GenerationJsonString(R8);
                 case StreamType.H264_4_1:
                     const int streamType12 = 12;
                     var R12 = new { AddStream = new { av = param[2], carrierid = param[3], streamtype = param[4], addr = param[5], videoformat = param[8], encodetype = param[7], transfermode = param[6], type = streamType12, screen = param[0], window = param[1] } };
-                    return GenerationJsonString((object)R12);
+                    return GenerationJsonString(R12);
 
                 case StreamType.HD:
                 case StreamType.HD_1_1:
@@ -94,39 +92,39 @@ namespace DALMELIO.Model.MDNSDK
                     if ( _sType == StreamType.HD_1_1 ) streamType4_5_11 = 5;
                     if (_sType == StreamType.Preview) streamType4_5_11 = 11;
                     var R4_5_11 = new { AddStream = new { av = param[2], carrierid = param[3], streamtype = param[4], addr = param[5], videoformat = param[8], videopackage = param[9], maxpackagesize = param[10], encodetype = param[7], transfermode = param[6], type = streamType4_5_11, screen = param[0], window = param[1] } };
-                    return GenerationJsonString((object)R4_5_11);
+                    return GenerationJsonString(R4_5_11);
                 case StreamType.VOD:
                     // The file playback form uses a different layout: param[0] is the file and
                     // param[1..3] are starttime, limmittime and speed. There are no screen or
                     // window fields.
                     var RVod = new { AddStream = new { type = 6 , file = param[0] , starttime = param[1] , limmittime = param[2] , speed = param[3] } };
-                    return GenerationJsonString((object)RVod);
+                    return GenerationJsonString(RVod);
                 case StreamType.Record:
                     // Same layout as VOD, but param[0] is a recording title and type is 7.
                     var RRecord = new { AddStream = new { type = 7 , title = param[0] , starttime = param[1] , limmittime = param[2] , speed = param[3] } };
-                    return GenerationJsonString((object)RRecord);
+                    return GenerationJsonString(RRecord);
                 case StreamType.Video:
                     const int streamType13 = 13;
                     // Needs all twelve items, param[0..11], because reserve comes from param[11].
                     var R13 = new { AddStream = new { av = param[2], carrierid = param[3], streamtype = param[4], addr = param[5], videoformat = param[8], videopackage = param[9], maxpackagesize = param[10], reserve = param[11], encodetype = param[7], transfermode = param[6], type = streamType13, screen = param[0], window = param[1] } };
-                    return GenerationJsonString((object)R13);
+                    return GenerationJsonString(R13);
 
                 case StreamType.HD_1_4:
                     const int streamType9 = 9;
                     // Same fields as the Video form, including reserve, but sends type 9.
                     var R9 = new { AddStream = new { av = param[2], carrierid = param[3], streamtype = param[4], addr = param[5], videoformat = param[8], videopackage = param[9], maxpackagesize = param[10], reserve = param[11], encodetype = param[7], transfermode = param[6], type = streamType9, screen = param[0], window = param[1] } };
-                    return GenerationJsonString((object)R9);
+                    return GenerationJsonString(R9);
                 case StreamType.decoder:
                 case StreamType.pvgdecoder:
                     // The object name goes out as channel.
                     var RDecoder = new { AddStream = new { screen = param[0], window = param[1], stream = _sType.ToString(), ip = param[2], port = param[3], username = param[4], password = param[5], channel = param[6], substream = param[7], title = param[8] } };
-                    return GenerationJsonString((object)RDecoder);
+                    return GenerationJsonString(RDecoder);
                 case StreamType.playback:
                 case StreamType.pvgplayback:
                     // The av name goes out as channel, the stream type as substream and the vod
                     // type (the record's level id) as vodtype.
                     var RPlayback = new { AddStream = new { screen = param[0], window = param[1], stream = _sType.ToString(), ip = param[2], port = param[3], username = param[4], password = param[5], channel = param[6], substream = param[7], begintime = param[8], endtime = param[9], title = param[10], vodtype = param[11] } };
-                    return GenerationJsonString((object)RPlayback);
+                    return GenerationJsonString(RPlayback);
                 default:
                     // Any stream type not listed gives an empty command string, with no exception.
                     return string.Empty;

@@ -66,9 +66,7 @@ namespace DALMELIO.Model.MDNSDK
 
         protected string GenerationJsonString(object obj)
         {
-            // The cast to dynamic makes the serializer overload be chosen at runtime from the real
-            // anonymous type.
-            return CmdSerializer.SerializeObject((dynamic)obj);
+            return CmdSerializer.SerializeObject(obj);
         }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace DALMELIO.Model.MDNSDK
             if ( _isUsePost )
             {
                 var r = new { DeleteStream = new { screen = param[0] , window = param[1] } };
-                return GenerationJsonString((object)r);
+                return GenerationJsonString(r);
             }
 
             // The values are written into the URL without encoding, so they must not contain

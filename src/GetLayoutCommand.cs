@@ -24,7 +24,7 @@ namespace DALMELIO.Model.MDNSDK
                 // An empty object still gives the GetLayout key, which is how the device tells
                 // commands apart.
                 var r = new { GetLayout = new { } };
-                return GenerationJsonString((object)r);
+                return GenerationJsonString(r);
             }
 
             return string.Format("/api/GetLayout");

@@ -24,7 +24,7 @@ namespace DALMELIO.Model.MDNSDK
                 // An empty inner object is enough, because the ListStream key alone names the
                 // request.
                 var r = new { ListStream = new { } };
-                return GenerationJsonString((object)r);
+                return GenerationJsonString(r);
             }
 
             return string.Format("/api/ListStream");

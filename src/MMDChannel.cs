@@ -381,7 +381,7 @@
                         // GetVideoScreenInfo relies on the lists built here, so the build has to
                         // come before the refresh.
                         if (_videoScreenList.Count != maxWin)
-                            AddVideoScreen((int)maxWin);
+                            AddVideoScreen(maxWin);
                         GetVideoScreenInfo();
                     }
                     catch

@@ -220,7 +220,7 @@
 
                 string objName = encoder.ObjName;
                 // Only the part before the first '&' is sent as the object name.
-                objName = objName.Split('&')[0].ToString();
+                objName = objName.Split('&')[0];
                 // 需要传播放的编码器的登录信息和回放的时间段+编码器时间
                 MMDLoginInfo loginInfo = new MMDLoginInfo
                 {
