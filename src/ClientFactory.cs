@@ -55,8 +55,7 @@ namespace DALMELIO.Model.MDNSDK
         /// </summary>
         public static MDClient CreateClientNotConnect(string address, int port, Dispatcher appDispatcher = null)
         {
-            MDClient client = new MDClient(address, port, appDispatcher);
-            return client;
+            return new MDClient(address, port, appDispatcher);
         }
         /// <summary>
         /// 测试连接

@@ -286,10 +286,7 @@
                         DateTime.TryParse(sSItem.attime, out tAt);
                         // Position is status time minus begin time, for example 10:00:05 minus
                         // 10:00:00 gives 5000 ms.
-                        long pTime = (long)tAt.Subtract(tBegin).TotalMilliseconds;
-                        sSItem.postime = pTime;
-                        int sreamType;
-                        int.TryParse(item.stream, out sreamType);
+                        sSItem.postime = (long)tAt.Subtract(tBegin).TotalMilliseconds;
                         StreamType realStremType = StreamType.decoder;
                         // If the stream name does not parse, TryParse leaves realStremType at its
                         // default value, which need not be decoder.
@@ -466,13 +463,13 @@
                             {
                                 windowInfo.ScreenInfo.ChannelName = x.SInfos.group;
                                 windowInfo.ScreenInfo.Title = x.SInfos.title;
-                                windowInfo.IsOpenWin = x.SInfos == null ? false : true;
+                                windowInfo.IsOpenWin = x.SInfos != null;
                                 return;
                             }
                             windowInfo.ScreenInfo.ChannelName = x.SInfos.channel;//当前播放窗口通道名
                             windowInfo.ScreenInfo.Postime = x.SStatus.postime;
                             windowInfo.ScreenInfo.Title = x.SInfos.title;
-                            windowInfo.IsOpenWin = x.SInfos == null ? false : true;
+                            windowInfo.IsOpenWin = x.SInfos != null;
                             // Status codes outside 0 to 1003 are shown as errors with the title
                             // and the code.
                             if (x.SStatus.status < 0 || x.SStatus.status > 1003)

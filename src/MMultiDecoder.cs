@@ -110,8 +110,7 @@
                 CreateMultiControl();
                 // A new client is created and connected for each channel request, and it replaces
                 // the shared one.
-                MIMDChannel mMDChannel = new MMDChannel(channelID, _tvWallControl);
-                return mMDChannel;
+                return new MMDChannel(channelID, _tvWallControl);
             }
 
             private List<MIMDChannel> GetAllMDChannel()

@@ -69,7 +69,7 @@ namespace DALMELIO.Model.MDNSDK
                 SetRecordCommand recordCmd = new SetRecordCommand(_videoCell.DecodreIndex.ToString(), _videoCell.CellIndex.ToString(), "stop", null);
                 // The reply is not checked. Any answer that does not throw counts as a stopped
                 // playback.
-                SetRecordRelay outCome = _tvWallControl.Execute<SetRecordRelay>(recordCmd);
+                _tvWallControl.Execute<SetRecordRelay>(recordCmd);
 
                 return true;
             }

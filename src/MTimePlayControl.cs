@@ -195,9 +195,7 @@ namespace DALMELIO.Model.MDNSDK
             // Stores the offset from BeginPlayTime in milliseconds on the cell. For example, 90
             // seconds after the start gives 90000. The device receives the absolute time as a
             // string.
-            TimeSpan ts = _currentPlayTime - BeginPlayTime;
-            int t_time = (int)ts.TotalMilliseconds;
-            _videoCell.Play_SetTime = t_time;
+            _videoCell.Play_SetTime = (int)(_currentPlayTime - BeginPlayTime).TotalMilliseconds;
             PlaybackControl("seek", _currentPlayTime.ToString());
         }
 

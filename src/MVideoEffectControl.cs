@@ -29,8 +29,6 @@ namespace DALMELIO.Model.MDNSDK
             _constrast = 127;
             _saturation = 127;
             _hue = 127;
-            _effectMax = 255;
-            _effectDefault = 127;
             _isFrontEnd = false;
         }
 

@@ -362,7 +362,7 @@
                         ErrorExcute();
                         // A code of "0" or no code counts as success; the description is cleared
                         // on every reply.
-                        bResult = (replay.code == "0" || replay.code == null) ? true : false;
+                        bResult = replay.code == "0" || replay.code == null;
                     }
                     return bResult;
                 }
