@@ -156,9 +156,9 @@
                         }
 
                         GetWindowCountCommand command = new GetWindowCountCommand();
-                        GetWindowCountRelay replay = _tvWallControl.Execute<GetWindowCountRelay>(command);
+                        GetWindowCountRelay relay = _tvWallControl.Execute<GetWindowCountRelay>(command);
 
-                        if (replay == null)
+                        if (relay == null)
                         {
                             _screenCount = -1;
                             return;
@@ -166,7 +166,7 @@
 
                         // Zero or a negative count is kept as returned; only a null reply or an
                         // exception forces -1.
-                        _screenCount = replay.GetWindowCountWithChannel(ChannelID);
+                        _screenCount = relay.GetWindowCountWithChannel(ChannelID);
 
                         if (_screenCount <= 0)
                         {
@@ -516,8 +516,8 @@
                 // 目前，上墙窗口数与布局数一致
                 for (int i = 0; i < _totleCount; i++)
                 {
-                    DeleteStreamCommand listStreamCommand = new DeleteStreamCommand(ChannelID.ToString(), i.ToString());
-                    _tvWallControl.Execute<DeleteStreamRelay>(listStreamCommand);
+                    DeleteStreamCommand deleteStreamCommand = new DeleteStreamCommand(ChannelID.ToString(), i.ToString());
+                    _tvWallControl.Execute<DeleteStreamRelay>(deleteStreamCommand);
                 }
 
                 // 清除视频上墙描述信息

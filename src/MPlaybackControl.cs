@@ -20,10 +20,10 @@ namespace DALMELIO.Model.MDNSDK
             _screenInfo = screenInfo;
             _tvWallControl = tvWallControl;
 
-            InitControlS();
+            InitControls();
         }
 
-        private void InitControlS()
+        private void InitControls()
         {
             // The effect and time controls share this cell and client, so their commands go to the
             // same decoder channel.

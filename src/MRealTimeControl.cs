@@ -19,10 +19,10 @@ namespace DALMELIO.Model.MDNSDK
             _videoCell = videoCell;
             _tvWallControl = tvWallControl;
 
-            InitControlS();
+            InitControls();
         }
 
-        private void InitControlS()
+        private void InitControls()
         {
             VideoEffectCtrl = new MVideoEffectControl(_videoCell, _tvWallControl);
         }

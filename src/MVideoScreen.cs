@@ -110,8 +110,8 @@
                 
                 try
                 {
-                    // The description is set before the request; ErrorExcute clears it again if
-                    // the request fails.
+                    // The description is set before the request; ClearDescription clears it again
+                    // if the request fails.
                     Description = encoder.Remark;
 
                     string objname = encoder.ObjName;
@@ -152,7 +152,7 @@
                     if (addStreamRelay == null || (addStreamRelay.code != "0" && addStreamRelay.code != null))
                     {
                         ErrorMsgCom.SetErrorStr(addStreamRelay?.AddStream?.msg);
-                        ErrorExcute();
+                        ClearDescription();
                     }
                     else
                     {
@@ -166,7 +166,7 @@
                 catch (Exception ex)
                 {
                     log.Error("openencoder error.", ex);
-                    ErrorExcute();
+                    ClearDescription();
                     return null;
                 }
             }
@@ -299,7 +299,7 @@
                     if (addStreamRelay == null || (addStreamRelay.code != "0" && addStreamRelay.code != null))
                     {
                         ErrorMsgCom.SetErrorStr(addStreamRelay?.AddStream?.msg);
-                        ErrorExcute();
+                        ClearDescription();
                     }
                     else
                     {
@@ -323,7 +323,7 @@
                 catch (Exception ex)
                 {
                     log.Error("openserverrecord error.",ex);
-                    ErrorExcute();
+                    ClearDescription();
                     return null;
                 }
             }
@@ -352,24 +352,24 @@
                 {
                     DeleteStreamCommand command = new DeleteStreamCommand(ChannelID.ToString(),
                             ScreenID.ToString());
-                    DeleteStreamRelay replay = _tvWallControl.Execute<DeleteStreamRelay>(command);
-                    if (replay == null)
+                    DeleteStreamRelay relay = _tvWallControl.Execute<DeleteStreamRelay>(command);
+                    if (relay == null)
                     {
                         bResult = false;
                     }
                     else
                     {
-                        ErrorExcute();
+                        ClearDescription();
                         // A code of "0" or no code counts as success; the description is cleared
                         // on every reply.
-                        bResult = replay.code == "0" || replay.code == null;
+                        bResult = relay.code == "0" || relay.code == null;
                     }
                     return bResult;
                 }
                 catch (Exception ex)
                 {
                     log.Error("stopplay error.", ex);
-                    ErrorExcute();
+                    ClearDescription();
                     return false;
                 }
             }
@@ -391,7 +391,7 @@
                 return client.IsConnected;
             }
 
-            private void ErrorExcute()
+            private void ClearDescription()
             {
                 Description = null;
             }
